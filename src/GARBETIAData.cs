@@ -24,7 +24,7 @@ namespace WPFExcelReport
             DataSet retSet;
             DataSet dsResult = new DataSet();
             string TableName = "MUORDER";
-            string vprabPause = dwABPOS["ARTICLE"].ToString().Trim();
+            string vprabPause = dwABPOS["ARTICLE"].ToString().Trim().ToUpper();
             string vpsFromDate = dwABPOS["fromdate"].ToString().Trim();
             string vpsToDate = dwABPOS["enddate"].ToString().Trim();
             try

@@ -108,9 +108,8 @@ namespace WPFExcelReport
                 string filePathName = @"C:\intex.w\Report\" + strExcelFile;
                 exAgent.Open(filePathName);
                 exAgent.strExcelFile = strExcelFile;
-                // Month and day are not zero-padded, so different dates can give the same name;
-                // for example 2024-1-11 and 2024-11-1 both give "2024111".
-                string indate = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString();
+                // The date is yyyyMMdd, so each day gives its own name.
+                string indate = DateTime.Now.ToString("yyyyMMdd");
                 excelFileName = ("MuOrder" + indate + ".xls");
                 // The sheet name is the current time with its colons removed, so two exports in
                 // the same minute produce the same name.
