@@ -24,7 +24,7 @@ namespace WPFExcelReport
             DataSet retSet;
             DataSet dsResult = new DataSet();
             string TableName = "MUORDER";
-            string vprabPause = dwABPOS["ARTICLE"].ToString().Trim().ToUpper();
+            string vpsArticle = dwABPOS["ARTICLE"].ToString().Trim().ToUpper();
             string vpsFromDate = dwABPOS["fromdate"].ToString().Trim();
             string vpsToDate = dwABPOS["enddate"].ToString().Trim();
             try
@@ -48,7 +48,7 @@ namespace WPFExcelReport
                 orlReadCommand.CommandText = orlReadCommand.CommandText + " AND A.ABPNEUDAT <= :TODATE ";
                 // Date bounds are bound as text, so the range check is a string comparison that
                 // relies on a fixed-width ABPNEUDAT format.
-                orlReadCommand.Parameters.Add("ARTICLE", OracleType.VarChar).Value = vprabPause;
+                orlReadCommand.Parameters.Add("ARTICLE", OracleType.VarChar).Value = vpsArticle;
                 orlReadCommand.Parameters.Add("FROMDATE", OracleType.VarChar).Value = vpsFromDate;
                 orlReadCommand.Parameters.Add("TODATE", OracleType.VarChar).Value = vpsToDate;
                 retSet = Connect2Proxy(orlReadCommand);
