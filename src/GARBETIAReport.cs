@@ -64,7 +64,6 @@ namespace WPFExcelReport
         {
             try
             {
-                int i = xStart; int j = yStart;
                 DataTable tableMode = setSoruce.Tables["MUORDER"];
                 // The fixed schema sets the Excel column order. Merging with Ignore drops any
                 // source column not listed here. A missing MUORDER table makes the merge throw,
