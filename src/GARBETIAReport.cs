@@ -60,11 +60,11 @@ namespace WPFExcelReport
             columns.Add("REMARK");     
         }
 
-        public void FillInExcelData(ArrayList columns, System.Data.DataSet setSoruce, int xStart = 2, int yStart = 1)
+        public void FillInExcelData(ArrayList columns, System.Data.DataSet setSource, int xStart = 2, int yStart = 1)
         {
             try
             {
-                DataTable tableMode = setSoruce.Tables["MUORDER"];
+                DataTable tableMode = setSource.Tables["MUORDER"];
                 // The fixed schema sets the Excel column order. Merging with Ignore drops any
                 // source column not listed here. A missing MUORDER table makes the merge throw,
                 // and the error is only logged.
